@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class GameInterstatial : AdInterstitial {
+//メソッドたち
+	public override void FullScreenAdShow(){
+		// The base call runs before any network is shown.
+		base.FullScreenAdShow();
+		//Nendインタースティシャル
+		if (InterstitialType.HasFlag(AdInterstitialType.Nend)){
+			NendShow();
+		}
+
+		//imobileインタースティシャルまたはimobileインタースティシャル（テキスト）
+		if (InterstitialType.HasFlag(AdInterstitialType.Imobile) && !InterstitialType.HasFlag(AdInterstitialType.ImobileText)){
+			ImobileNormalShow();
+		}
+		if (!InterstitialType.HasFlag(AdInterstitialType.Imobile) && InterstitialType.HasFlag(AdInterstitialType.ImobileText)){
+			ImobileTextPopupShow();
+		}
+
+		//UnityAdsインタースティシャル
+		if (InterstitialType.HasFlag(AdInterstitialType.UnityAds)){
+			UnityAdsShow();
+		}
+
+		//Zucksインタースティシャル
+		if (InterstitialType.HasFlag(AdInterstitialType.Zucks)){
+			ZucksShow();
+		}
+	}
+}
