@@ -37,6 +37,7 @@ public class EventManager : MonoBehaviour
         screen = game.screen;
         up_screen = game.up_screen;
         item = game.item;
+        look_data = new List<LookData>();
         ui.InitUI();
         screen.InitScreen();
     }

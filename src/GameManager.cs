@@ -50,6 +50,8 @@ public class GameManager : MonoBehaviour
 		if(stage_num != -1)
 		{
 		events.Init();
+		up_screen.InitUpscreen();
+		item.InitItem();
 		StartLocationSet(stage_num);
 		}
 	}

@@ -114,7 +114,7 @@ public class JoyStick3 : MonoBehaviour
 
 		if (simulate)
 		{
-			if (stick_use == false || Input.touches.Length < touch_num)
+			if (stick_use == false || Input.touches.Length <= touch_num)
 			{
 				return;
 			}

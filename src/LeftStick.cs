@@ -18,6 +18,7 @@ public class LeftStick : MonoBehaviour {
     void OnTriggerEnter(Collider obj) {
         // Matches any collider whose name contains "RotaCol", not only an exact name.
         if (obj.name.Contains("RotaCol")) {
+            Enter_Event.Invoke();
         }
     }
 }

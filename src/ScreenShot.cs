@@ -10,11 +10,11 @@ using System;
 /// </summary>
 public class ScreenShot
 {
-    //保存先のフォルダ
+    //保存先のファイル
     private static string _path = null;
 
 		/// <summary>
-		/// 保存先のフォルダパス
+		/// 保存先のファイルパス（フォルダはその親）
 		/// </summary>
     public static string SSFolderPath {
         // Built once on first read and cached; persistentDataPath is writable on every platform.
@@ -301,13 +301,13 @@ public class ScreenShot
     public static List<string> GetFileNames()
     {
         //保存フォルダがなければ作る
-        string directory = Path.GetDirectoryName(SSFolderPath + "/");
+        string directory = Path.GetDirectoryName(SSFolderPath);
         if (!Directory.Exists(directory)) {
             Directory.CreateDirectory(directory);
         }
 
         // Keeps only top-level entries, reduced to bare file names.
-        List<string> list = Directory.GetFiles(SSFolderPath, "*", SearchOption.TopDirectoryOnly).ToList();
+        List<string> list = Directory.GetFiles(directory, "*", SearchOption.TopDirectoryOnly).ToList();
 
         for (var i = 0; i < list.Count; i++){
             list[i] = Path.GetFileName(list[i]);
@@ -324,7 +324,7 @@ public class ScreenShot
     /// </summary>
     public static void DeleteScreenShot(){
         // Deletes top-level files only and leaves subfolders alone.
-        var files = Directory.GetFiles(SSFolderPath, "*", SearchOption.TopDirectoryOnly);
+        var files = Directory.GetFiles(Path.GetDirectoryName(SSFolderPath), "*", SearchOption.TopDirectoryOnly);
         for(int i = 0; i < files.Length; ++i){
             File.Delete(files[i]);
         }

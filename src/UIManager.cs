@@ -24,6 +24,8 @@ public class UIManager : MonoBehaviour
 		{
 		fade.Init();
 		tool.Init();
+		menu.Init();
+		joint.Init();
 		}
 	}
 
