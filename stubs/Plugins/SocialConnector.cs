@@ -1,0 +1,7 @@
+// Stand-in for SocialConnector (native share sheet): logs what would be shared.
+using UnityEngine;
+
+public static class SocialConnector
+{
+	public static void Share(string text, string url, string textureUrl) { Debug.Log("SocialConnector: Share text=" + text + " url=" + url + " image=" + textureUrl); }
+}
