@@ -6,11 +6,7 @@ namespace XML.Extensions {
 	public static class XMLExtension {
 
 		public static string StringBuild(params object[] objects) {
-			var b = new System.Text.StringBuilder();
-			for (int i = 0; i < objects.Length; ++i) {
-				b.Append(objects[i]);
-			}
-			return b.ToString();
+			return PublicMethod.StringBuild(objects);
 		}
 
 		/// <summary>

@@ -114,7 +114,7 @@ public class ServiceTests
 		so.Twitter(2);
 		Until(() => Host.OpenedURLs.Count == 1);
 		Assert.EndsWith("/twitter/str.php com=2", server.Requests[n]);
-		Assert.StartsWith("https://twitter.com/intent/tweet?&text=", Host.OpenedURLs[0]);
+		Assert.Equal("https://twitter.com/intent/tweet?&text=Stuck+on+this+one%3f+https%3a%2f%2fapp.example%2freview", Host.OpenedURLs[0]);
 		so.LINE(1);
 		Until(() => Host.OpenedURLs.Count == 2);
 		Assert.Equal("http://line.me/R/msg/text/?I+cleared+a+stage%21+https%3a%2f%2fapp.example%2freview", Host.OpenedURLs[1]);
