@@ -12,6 +12,10 @@ public static class TestServer
 	static GameServer.Server server;
 	static int port;
 
+	// Before any test, so no request made by any scene goes out without the proxy.
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void BeforeAnyTest() { Up(); }
+
 	public static GameServer.Server Up()
 	{
 		if (server == null) {
