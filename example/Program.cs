@@ -16,9 +16,9 @@ public static class Program
 		Host.SetScene("Boot");
 		Scenes.Boot();
 		// Up to 30 s of real time; WWW runs on background tasks.
-		for (int i = 0; i < 3000 && title == null; i++) {
+		for (int i = 0; i < 1875 && title == null; i++) {
 			Host.Step();
-			Thread.Sleep(10);
+			Thread.Sleep(16);
 		}
 		if (title == null) {
 			Console.WriteLine("Title not reached; scene: " + SceneManager.GetActiveScene().name);

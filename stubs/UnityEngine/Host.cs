@@ -123,8 +123,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return active; } }
 
-		public bool activeInHierarchy { get { return ActiveInHierarchy; } }
-
 		// To every MonoBehaviour of an active object, enabled or not; the method may take the value or nothing.
 		public void SendMessage(string methodName, object value = null)
 		{
@@ -456,7 +454,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public static partial class SceneManager
 	{

@@ -121,9 +121,9 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		internal float x, y, w, h;
+		internal float w, h;
 
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; w = width; h = height; }
+		public Rect(float x, float y, float width, float height) { w = width; h = height; }
 	}
 
 	public static class Mathf

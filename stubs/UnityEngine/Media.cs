@@ -82,12 +82,10 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		internal Texture2D texture;
-		internal Rect rect;
-		internal Vector2 pivot;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot };
+			return new Sprite { texture = texture };
 		}
 	}
 
@@ -155,8 +153,6 @@ namespace UnityEngine
 	public static class Microphone
 	{
 		internal static AudioClip clip;
-
-		public static string[] devices { get { return new[] { "Microphone" }; } }
 
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{

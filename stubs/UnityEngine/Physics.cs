@@ -128,7 +128,7 @@ namespace UnityEngine
 		public Transform transform { get; }
 	}
 
-	public enum ForceMode { Force = 0, Acceleration = 5 }
+	public enum ForceMode { Acceleration = 5 }
 
 	[Flags]
 	public enum RigidbodyConstraints

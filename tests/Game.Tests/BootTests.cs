@@ -33,9 +33,10 @@ public class BootTests
 	{
 		int from = server.Requests.Count;
 		Scenes.Boot();
+		// A frame of real time a game frame, as on a device, so the code's 5 s timeouts are real seconds.
 		for (int i = 0; i < 2000 && SceneManager.GetActiveScene().name != "Title"; i++) {
 			Host.Step();
-			Thread.Sleep(5);
+			Thread.Sleep(16);
 		}
 		return server.Requests.Skip(from).ToArray();
 	}
