@@ -107,7 +107,7 @@ public class EventManager : MonoBehaviour
             return;
         }
 
-        LookData _lookd = look_data[look_data.Count - 1];
+        LookData _lookd = look_data[look_data.Count - 2];
         UpscreenChange(_lookd.upscreen_name);
         TextShow(_lookd.text_event);
         look_data.RemoveAt(look_data.Count - 1);

@@ -4,8 +4,6 @@ using UnityEngine.Advertisements;
 public class GameInterstatial : AdInterstitial {
 //メソッドたち
 	public override void FullScreenAdShow(){
-		// The base call runs before any network is shown.
-		base.FullScreenAdShow();
 		//Nendインタースティシャル
 		if (InterstitialType.HasFlag(AdInterstitialType.Nend)){
 			NendShow();

@@ -106,7 +106,7 @@ public class ItemManager : MonoBehaviour
                 box_state[i] = -1;
                 //画像を透明にする
                 item_sprite[i].enabled = false;
-                btn_item_sprite.enabled = true;
+                btn_item_sprite.enabled = false;
                 //アイテムの判定を消す
                 item_box[i].GetComponent<Collider2D>().enabled = false;
                 return;

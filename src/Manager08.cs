@@ -101,6 +101,8 @@ public class Manager08 : GameManager {
         yield return new WaitForSeconds (3.0f);
         counter.SetActive (false);
 
+        stick.GetComponent<Collider2D> ().enabled = true;
+
         // The tween is re-enabled and reset to its beginning because BearFinished disables the
         // rotation tween and the position tween has already completed.
         bearmove.enabled = true;

@@ -13,6 +13,7 @@ public class Manager29 : GameManager
 	/// </summary>
 	int main_ball;
 	int dummy_ball = 2;
+	bool isclear = false;
 	float acex, acey, acez;
 
 	protected override void Awake ()
@@ -47,8 +48,9 @@ public class Manager29 : GameManager
 		ball04.GetComponent<Rigidbody>().velocity = new Vector3(acex * 3f, acey * 3f, acez * 3f);
 		
 		// The stage clears only with the main ball in the bucket and all three dummies out.
-		if(main_ball == 1 && dummy_ball == 0)
+		if(main_ball == 1 && dummy_ball == 0 && !isclear)
 		{
+			isclear = true;
 			StartCoroutine(IClearEvent());
 		}
 	}

@@ -46,7 +46,7 @@ public class ServiceTests
 		return Host.Log.Skip(n).Count(l => l.StartsWith("nend: Show") || l.StartsWith("UnityAds: Show"));
 	}
 
-	// J48: mode lists give the flags; a resume shows the ad (base and GameInterstatial), the exclusion flag skips one, stage 0 none.
+	// J48: mode lists give the flags; a resume shows each network once, the exclusion flag skips one, stage 0 none.
 	[Fact]
 	public void Ads_ResumeShowsFullScreenAd()
 	{
@@ -56,9 +56,9 @@ public class ServiceTests
 		Assert.Equal(AdInterstitialType.Nend | AdInterstitialType.UnityAds, ad.InterstitialType);
 		Assert.Same(ad, Singleton<AdInterstitial>.Instance);
 		GameManager gm = Make<GameManager>();
-		Assert.Equal(4, Resume());
+		Assert.Equal(2, Resume());
 		AdInterstitial.IsExclusion = true;
-		Assert.Equal(3, Resume());
+		Assert.Equal(1, Resume());
 		Assert.False(AdInterstitial.IsExclusion);
 		Host.SetField(gm, "stage_num", 0);
 		Assert.Equal(0, Resume());

@@ -150,6 +150,15 @@ public class StageTests
 		Assert.Equal(new Vector3(0f, 0f, -1f), Pos(drawer));
 		Host.Run(0.05f);
 		Assert.Equal("a", label.text);
+		Host.Run(3f);
+		s.Events.LookShow("Desk", te, 1);
+		Host.Run(0.5f);
+		Assert.Equal("bye", label.text);
+		s.Btn.BtnBack();
+		Assert.Equal(new Vector3(0f, 0f, -1f), Pos(drawer));
+		Assert.Equal(deskSpot, Pos(desk));
+		Host.Run(0.05f);
+		Assert.Equal("a", label.text);
 		s.Btn.BtnBack();
 		Assert.Equal(drawerSpot, Pos(drawer));
 		Assert.False(jin.left.enabled || aya.right.enabled);
@@ -187,7 +196,7 @@ public class StageTests
 		Assert.Equal(new Vector3(0f, 0f, -1f), Pos(shot));
 		Assert.Equal("A key.", s.Ui.text.text_labels.text);
 		s.Events.ItemUse(0);
-		Assert.False(it.item_sprite[1].enabled || On(it.item_box[1]));
+		Assert.False(it.item_sprite[1].enabled || On(it.item_box[1]) || it.btn_item_sprite.enabled);
 		Assert.Equal("", it.item_state);
 		s.Events.ItemGet(0, "off");
 		Assert.Equal(new[] { 1, 0, -1 }, it.box_state);

@@ -371,6 +371,8 @@ public class Stages01To12Tests
 			m.leftrock = s.Obj("CenterRock");
 			m.leftrock.transform.position = new Vector3(1f, 2f, 0f);
 			m.rightrock = s.Obj("CenterRock");
+			m.stick.stage_object = m.leftrock;
+			m.stick.move_speed = 0.5f;
 			left = s.Add<RockLeft>("LeftHole");
 			right = s.Add<RockRight>("RightHole");
 			rabbit = s.Add<Rabbit>("Rabbit");
@@ -406,7 +408,7 @@ public class Stages01To12Tests
 	}
 
 	[Fact]
-	public void Stage08_WalkEndingOtherwiseResetsAndReplays()
+	public void Stage08_WalkEndingOtherwiseResetsAndReplaysWithTheStick()
 	{
 		Manager08 m = Stage08();
 		m.leftrock.transform.position = new Vector3(9f, 9f, 0f);
@@ -419,6 +421,9 @@ public class Stages01To12Tests
 		Host.Run(3.6f);
 		Assert.True(m.bearmove.enabled && m.bikkuri.activeSelf && m.bearmove.transform.position.x > 0f);
 		Assert.False(Cleared(8));
+		Drag(1f);
+		Host.Step(1);
+		Assert.True(m.leftrock.transform.position.x > 1f);
 		Hide();
 		Host.Run(3f);
 		Assert.True(Cleared(8));

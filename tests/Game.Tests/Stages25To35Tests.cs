@@ -222,8 +222,12 @@ public class Stages25To35Tests
 		foreach (GameObject g in new[] { m.ball01, m.ball02, m.ball03, m.ball04 })
 			Assert.Equal(new Vector3(1.5f, -3f, 0.75f), g.GetComponent<Rigidbody>().velocity);
 		foreach (GameObject g in new[] { m.ball02, m.ball03, m.ball04 }) Enter(g, "Bucket", "OnTriggerExit");
-		Host.Run(0.6f);
+		Host.Run(5.5f);
 		Assert.True(Cleared(29));
+		GameObject btn = s.Ui.clear.btn_clear;
+		s.Ui.clear.OnClear();
+		Host.Run(5f);
+		Assert.False(btn.GetComponent<Collider2D>().enabled);
 	}
 
 	[Fact]
