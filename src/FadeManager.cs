@@ -12,7 +12,7 @@ public class FadeManager : Singleton<FadeManager> {
 	public SpriteRenderer curtain;
 
 	// 0 = 明るい, 1 = 真っ暗
-	public float level { get; private set; }
+	float level;
 
 	public IEnumerator Darkly(string scene, float interval) {
 		float time = 0f;

@@ -19,7 +19,7 @@ public class UIManager : MonoBehaviour
 	//この初期化処理はゲーム開始後動作する物のみをまとめる
 	public void InitUI()
 	{
-		// The fade and toolbar are initialised only in stage scenes.
+		// The fade, toolbar, menu and the clear screen's joint are initialised only in stage scenes.
 		if(GameManager.stage_num != -1)
 		{
 		fade.Init();

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 
 namespace GameServer {
-	public class Server : IDisposable {
+	public class Server {
 		static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
 		readonly TcpListener listener;
 
@@ -32,10 +32,6 @@ namespace GameServer {
 
 		public void Stop() {
 			listener.Stop();
-		}
-
-		public void Dispose() {
-			Stop();
 		}
 
 		async Task AcceptLoop() {

@@ -28,7 +28,6 @@ namespace UnityEngine
 	public partial class Texture2D : Texture
 	{
 		internal Color[] pixels;
-		internal bool alpha;
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain)
 		{
@@ -53,7 +52,7 @@ namespace UnityEngine
 
 		public byte[] EncodeToPNG()
 		{
-			PngBuilder png = PngBuilder.Create(w, h, alpha);
+			PngBuilder png = PngBuilder.Create(w, h, true);
 			for (int y = 0; y < h; y++)
 				for (int x = 0; x < w; x++) {
 					Color c = pixels[y * w + x];
@@ -68,7 +67,6 @@ namespace UnityEngine
 			try { png = Png.Open(data); } catch (Exception) { return false; }
 			w = png.Width;
 			h = png.Height;
-			alpha = png.HasAlphaChannel;
 			pixels = new Color[w * h];
 			for (int y = 0; y < h; y++)
 				for (int x = 0; x < w; x++) {

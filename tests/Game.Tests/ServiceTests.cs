@@ -169,20 +169,21 @@ public class ServiceTests
 		Assert.Equal("http://store.example/app", Host.OpenedURLs[0]);
 	}
 
-	// J51: a PNG scaled to 480 high, loaded as texture and sprite, listed, deleted one and all; the share image downloaded once.
+	// J51: a PNG scaled to 600 high (an odd width), loaded as texture and sprite, listed, deleted one and all; the share image downloaded once.
 	[Fact]
 	public void ScreenShot_SaveLoadListDelete()
 	{
 		var server = TestServer.Up();
 		string path = ScreenShot.SSFolderPath, dir = Path.GetDirectoryName(path);
-		Make<Social>().StartCoroutine(ScreenShot.ITakeScreenShot(path, 480));
+		Host.SetScreen(750, 1334, 326);
+		Make<Social>().StartCoroutine(ScreenShot.ITakeScreenShot(path, 600));
 		Host.Step(3);
 		Texture2D tex = ScreenShot.LoadScreenShot(path, 1, 1);
-		Assert.Equal(new[] { 270, 480 }, new[] { tex.width, tex.height });
+		Assert.Equal(new[] { 337, 600 }, new[] { tex.width, tex.height });
 		Assert.Equal("スクショ", tex.name);
-		Sprite sp = ScreenShot.LoadScreenShotToSprite(path, 480);
+		Sprite sp = ScreenShot.LoadScreenShotToSprite(path, 600);
 		Assert.Equal("Screenshot", sp.name);
-		Assert.Equal(480, sp.texture.height);
+		Assert.Equal(600, sp.texture.height);
 
 		File.WriteAllBytes(Path.Combine(dir, "b.png"), new byte[1]);
 		File.WriteAllBytes(Path.Combine(dir, ".DS_Store"), new byte[1]);

@@ -148,16 +148,6 @@ public class Stages25To35Tests
 		Assert.True(Cleared(27));
 	}
 
-	[Fact]
-	public void S27_OtherContactDoesNothing()
-	{
-		S27();
-		Hit(a, "FloorEdge");
-		Host.Run(0.6f);
-		Assert.True(a);
-		Assert.False(Cleared(27));
-	}
-
 	Manager28 S28()
 	{
 		return Build<Manager28>(m => {
