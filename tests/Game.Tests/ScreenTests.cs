@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -32,9 +31,7 @@ public class ScreenTests
 			t.arrow = s.Obj("Arrow", null, col);
 			t.ball = s.Obj("Ball", null, typeof(SphereCollider), typeof(Rigidbody), typeof(TutorialBall));
 			t.ball.GetComponent<Rigidbody>().isKinematic = true;
-			UnityEvent e = new UnityEvent();
-			e.AddListener(t.OnClearFloor);
-			Host.SetField(t.ball.GetComponent<TutorialBall>(), "Enter_Event", e);
+			Host.SetField(t.ball.GetComponent<TutorialBall>(), "Enter_Event", StageScene.Ev(t.OnClearFloor));
 			t.lid = s.Add<TweenRotation>("Lid", null, typeof(Collider));
 			t.lid.GetComponent<Collider>().enabled = false;
 			for (int i = 0; i < 4; i++) t.masks.Add(s.Obj("Mask" + i, null, false, col));

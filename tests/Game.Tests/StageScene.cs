@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 /// <summary>
 /// A stage scene as its scene file holds it: cameras, the manager (GameManager subclass + EventManager)
@@ -36,6 +37,12 @@ public class StageScene
 	}
 
 	/// <summary>A new object under parent (a root when null), active unless told otherwise.</summary>
+	/// <summary>Whether stage n has been saved as cleared.</summary>
+	public static bool Cleared(int n) { return PlayerPrefs.GetString("StageClear" + n) == "Clear"; }
+
+	/// <summary>An event that calls f, as a persistent listener set in the scene would.</summary>
+	public static UnityEvent Ev(Action f) { UnityEvent e = new UnityEvent(); e.AddListener(f); return e; }
+
 	public GameObject Obj(string name, GameObject parent, bool active, params Type[] comps)
 	{
 		GameObject go = Host.Create(name, parent, comps);

@@ -1,27 +1,20 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
+using static StageScene;
 
 public class Stages01To12Tests
 {
 	public Stages01To12Tests() { Host.Reset(); }
 
-	static void On(object c, string field, Action a)
-	{
-		UnityEvent e = new UnityEvent();
-		e.AddListener(a);
-		Host.SetField(c, field, e);
-	}
+	static void On(object c, string field, Action a) { Host.SetField(c, field, Ev(a)); }
 
 	static Collider Col(string name) { return new GameObject(name).AddComponent<Collider>(); }
 
 	static void Trig(Component c, string other, string msg = "OnTriggerEnter") { c.gameObject.SendMessage(msg, Col(other)); }
 
 	static void Hit(Component c, string other) { c.gameObject.SendMessage("OnCollisionEnter", new Collision(Col(other).transform)); }
-
-	static bool Cleared(int n) { return PlayerPrefs.GetString("StageClear" + n) == "Clear"; }
 
 	static T Stage<T>(int n, Action<StageScene, T> setup) where T : GameManager
 	{

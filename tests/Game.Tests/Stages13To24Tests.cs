@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
+using static StageScene;
 
 public class Stages13To24Tests
 {
@@ -14,10 +14,6 @@ public class Stages13To24Tests
 	float dist;
 
 	public Stages13To24Tests() { Host.Reset(); }
-
-	static bool Cleared(int n) { return PlayerPrefs.GetString("StageClear" + n, "Not") == "Clear"; }
-
-	static UnityEvent Ev(Action f) { UnityEvent e = new UnityEvent(); e.AddListener(f); return e; }
 
 	static T Idle<T>(GameObject go) where T : UITweener { T t = go.GetComponent<T>(); t.enabled = false; return t; }
 

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static StageScene;
 
 public class Stages25To35Tests
 {
@@ -11,10 +11,6 @@ public class Stages25To35Tests
 	GameObject a, b;
 
 	public Stages25To35Tests() { Host.Reset(); }
-
-	static bool Cleared(int n) { return PlayerPrefs.GetString("StageClear" + n, "Not") == "Clear"; }
-
-	static UnityEvent Ev(Action f) { UnityEvent e = new UnityEvent(); e.AddListener(f); return e; }
 
 	static void Hit(GameObject at, string name) { at.SendMessage("OnCollisionEnter", new Collision(new GameObject(name).transform)); }
 

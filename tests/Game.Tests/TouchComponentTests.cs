@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 using static ComponentTests;
 
@@ -108,9 +107,7 @@ public class TouchComponentTests
 		pe.pinch_target = Go("Target");
 		pe.clear_value = 0.1f;
 		int n = 0;
-		var ev = new UnityEvent();
-		ev.AddListener(() => n++);
-		Host.SetField(pe, "pitch_event", ev);
+		Host.SetField(pe, "pitch_event", StageScene.Ev(() => n++));
 		pe.gameObject.SetActive(true);
 		return (pe, pe.pinch_target.transform, () => n);
 	}
