@@ -66,11 +66,11 @@ public class GameManager : MonoBehaviour
 						if(stage_num != 0)
 							{
 								Singleton<AdInterstitial>.Instance.FullScreenAdShow();
-
-								if(SingletonMonoBehaviour<AudioController>.Instance != null) {
-															AudioController.UnpauseAll(0f);
-								}
 							}
+
+						if(SingletonMonoBehaviour<AudioController>.Instance != null) {
+							AudioController.UnpauseAll(0f);
+						}
 						} else{
 							if(SingletonMonoBehaviour<AudioController>.Instance != null) {
 								AudioController.PauseAll(0f);

@@ -17,9 +17,14 @@ public class Pin : MonoBehaviour
 	[ SerializeField ] private UnityEngine.Events.UnityEvent Enter_Event;
 
 	/// <summary>
-	/// Counts every trigger contact this frame; Update reads the count and then resets it.
+	/// Counts every trigger contact this frame, new or staying; Update reads the count and then resets it.
 	/// </summary>
 	private void OnTriggerEnter( Collider obj )
+	{
+		pincnt++;
+	}
+
+	private void OnTriggerStay( Collider obj )
 	{
 		pincnt++;
 	}

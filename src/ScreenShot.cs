@@ -93,8 +93,8 @@ public class ScreenShot
         if (shotend != null) shotend();
 
         //保存フォルダがなければ作る
-        var directory = Path.GetDirectoryName(filename);
-        // Creates the folder that holds filename, because FileMode.Create makes the file but not
+        var directory = Path.GetDirectoryName(GetPath(filename));
+        // Creates the folder that holds the saved file, because FileMode.Create makes the file but not
         // its folder.
         if (!Directory.Exists(directory)) {
             Directory.CreateDirectory(directory);
@@ -152,6 +152,8 @@ public class ScreenShot
             using (var www = new WWW(url)) {
                 yield return www;
                 try {
+                    // A failed or empty download is not saved, so a later call tries again.
+                    if (!string.IsNullOrEmpty(www.error) || www.bytes.Length == 0) throw new IOException("share image not downloaded: " + www.error);
                     File.WriteAllBytes(GetPath(filename), www.bytes);
                     Debug.Log("DLShareImgPath---->" + GetPath(filename));
                 } catch (Exception e) {
@@ -331,8 +333,9 @@ public class ScreenShot
     }
 
 		public static string GetPath (string filename) {
+			// A plain file name goes in the screenshot folder; a full path stands as it is.
 			var b = new System.Text.StringBuilder();
-			b.Append(SSFolderPath);
+			b.Append(Path.Combine(Path.GetDirectoryName(SSFolderPath), filename));
 			return b.ToString();
 		}
 

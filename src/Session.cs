@@ -44,7 +44,7 @@ public static class Session {
 	}
 
 	public static int GetInt(string key) {
-		return Get<int>(key) - 912915757;
+		return d.ContainsKey(key) ? Get<int>(key) - 912915757 : 0;
 	}
 
 	public static int GetInt(string key, int value) {

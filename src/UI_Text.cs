@@ -54,8 +54,8 @@ public class UI_Text : MonoBehaviour {
 
                 yield return StartCoroutine(coroutine);
 
-                // Adds a newline between lines but not after the last one.
-                if (i != temp_text.Count - 1)
+                // Adds a newline between lines but not after the last one, nor after a skip.
+                if (i != temp_text.Count - 1 && !text_completed)
                 {
                     label.text += "\n";
                 }
@@ -180,7 +180,8 @@ public class UI_Text : MonoBehaviour {
 					if (chara_tag.Contains("[w"))
 					{
 	                    Regex re = new Regex("[^0-9.]");
-	                    float.TryParse(re.Replace(chara_tag, string.Empty), out wait_time);
+	                    float.TryParse(re.Replace(chara_tag, string.Empty), System.Globalization.NumberStyles.Float,
+	                                   System.Globalization.CultureInfo.InvariantCulture, out wait_time);
 					}
 					else if (chara_tag.Contains("[/w"))
 					{

@@ -17,10 +17,11 @@ public abstract class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBe
 
 public class AudioController : SingletonMonoBehaviour<AudioController>
 {
-	// Device state a test reads: volume per category, the music playing, the sounds played.
+	// Device state a test reads: volume per category, the music playing, the sounds played, paused or not.
 	public static readonly Dictionary<string, float> CategoryVolumes = new Dictionary<string, float>();
 	public static string Music;
 	public static readonly List<string> Played = new List<string>();
+	public static bool Paused;
 
 	public static void SetCategoryVolume(string name, float volume) { CategoryVolumes[name] = volume; }
 
@@ -28,7 +29,7 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 
 	public static void Play(string audioID) { Played.Add(audioID); }
 
-	public static void PauseAll(float fadeOutTime) { }
+	public static void PauseAll(float fadeOutTime) { Paused = true; }
 
-	public static void UnpauseAll(float fadeInTime) { }
+	public static void UnpauseAll(float fadeInTime) { Paused = false; }
 }

@@ -100,6 +100,21 @@ public class ComponentTests
 		Assert.Equal(new[] { "Enter_Event" }, fired);
 	}
 
+	[Fact] // J56, J27: a pin contact that stays into the next frame still counts; the exit fires once none is left
+	public void PinCountsContactsThatStay()
+	{
+		GameObject go = Go("PinCol", typeof(Pin));
+		List<string> fired = Wire(go.GetComponent<Pin>());
+		go.SetActive(true);
+		go.SendMessage("OnTriggerEnter", Contact("OnTriggerEnter", "Pin0"));
+		Host.Step();
+		go.SendMessage("OnTriggerStay", Contact("OnTriggerStay", "Pin0"));
+		Host.Step();
+		Assert.Equal(new[] { "Enter_Event", "Enter_Event" }, fired);
+		Host.Step(2);
+		Assert.Equal(new[] { "Enter_Event", "Enter_Event", "Exit_Event" }, fired);
+	}
+
 	static T Body<T>() where T : Component { return Go(typeof(T).Name, typeof(Rigidbody), typeof(T)).GetComponent<T>(); }
 
 	[Fact] // J57

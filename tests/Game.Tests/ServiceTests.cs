@@ -46,7 +46,7 @@ public class ServiceTests
 		return Host.Log.Skip(n).Count(l => l.StartsWith("nend: Show") || l.StartsWith("UnityAds: Show"));
 	}
 
-	// J48: mode lists give the flags; a resume shows each network once, the exclusion flag skips one, stage 0 none.
+	// J48: mode lists give the flags; a resume shows each network once, the exclusion flag skips one, stage 0 none but its sound comes back.
 	[Fact]
 	public void Ads_ResumeShowsFullScreenAd()
 	{
@@ -61,7 +61,11 @@ public class ServiceTests
 		Assert.Equal(1, Resume());
 		Assert.False(AdInterstitial.IsExclusion);
 		Host.SetField(gm, "stage_num", 0);
+		Make<AudioController>();
+		Host.Pause(true);
+		Assert.True(AudioController.Paused);
 		Assert.Equal(0, Resume());
+		Assert.False(AudioController.Paused);
 
 		Host.Reset();
 		Application.systemLanguage = (SystemLanguage)10;
@@ -169,15 +173,19 @@ public class ServiceTests
 		Assert.Equal("http://store.example/app", Host.OpenedURLs[0]);
 	}
 
-	// J51: a PNG scaled to 600 high (an odd width), loaded as texture and sprite, listed, deleted one and all; the share image downloaded once.
+	// J51: a PNG scaled to 600 high (an odd width), saved by full path or plain name, loaded as texture and sprite, listed, deleted one and all; the share image downloaded once, not saved when the download fails.
 	[Fact]
 	public void ScreenShot_SaveLoadListDelete()
 	{
 		var server = TestServer.Up();
 		string path = ScreenShot.SSFolderPath, dir = Path.GetDirectoryName(path);
 		Host.SetScreen(750, 1334, 326);
+		Make<Social>().StartCoroutine(ScreenShot.ITakeScreenShot("shot.png", 600));
+		Host.Step(3);
+		Assert.True(File.Exists(Path.Combine(dir, "shot.png")));
 		Make<Social>().StartCoroutine(ScreenShot.ITakeScreenShot(path, 600));
 		Host.Step(3);
+		Assert.Equal(337, ScreenShot.LoadScreenShot("shot.png", 600).width);
 		Texture2D tex = ScreenShot.LoadScreenShot(path, 1, 1);
 		Assert.Equal(new[] { 337, 600 }, new[] { tex.width, tex.height });
 		Assert.Equal("スクショ", tex.name);
@@ -187,15 +195,21 @@ public class ServiceTests
 
 		File.WriteAllBytes(Path.Combine(dir, "b.png"), new byte[1]);
 		File.WriteAllBytes(Path.Combine(dir, ".DS_Store"), new byte[1]);
-		Assert.Equal(new[] { "Screenshot.png", "b.png" }, ScreenShot.GetFileNames());
+		Assert.Equal(new[] { "shot.png", "Screenshot.png", "b.png" }, ScreenShot.GetFileNames());
 		ScreenShot.DeleteScreenShot(path);
-		Assert.Equal(new[] { "b.png" }, ScreenShot.GetFileNames());
+		Assert.Equal(new[] { "shot.png", "b.png" }, ScreenShot.GetFileNames());
 		Assert.Null(ScreenShot.LoadScreenShotToSprite(path, 480));
 		ScreenShot.DeleteScreenShot();
 		Assert.False(ScreenShot.IsFile);
 
-		int n = server.Requests.Count;
+		TestServer.Down();
 		Social runner = Make<Social>();
+		int n = Host.Log.Count;
+		runner.StartCoroutine(ScreenShot.IDLShareImg(path));
+		Until(() => Host.Log.Skip(n).Any(l => l.StartsWith("DLShareImgPath")));
+		Assert.False(File.Exists(path));
+		server = TestServer.Up();
+		n = server.Requests.Count;
 		runner.StartCoroutine(ScreenShot.IDLShareImg(path));
 		Until(() => File.Exists(path));
 		Assert.Equal(1, ScreenShot.LoadScreenShot(path, 480).width);
@@ -224,7 +238,7 @@ public class ServiceTests
 		Session.Delete("s");
 		Assert.Null(Session.GetString("s"));
 		Session.AllDelete();
-		Assert.Equal(-912915757, Session.GetInt("i"));
+		Assert.Equal(0, Session.GetInt("i"));
 		Assert.False(Session.GetBoolean("b"));
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -168,6 +169,15 @@ public class StageTests
 		Assert.Equal(deskSpot, Pos(desk));
 		Assert.Empty(s.Events.look_data);
 		Assert.Equal("", s.Up.now_up);
+
+		// A wait tag is written with a dot, whatever the device's decimal separator.
+		Host.Run(0.5f);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		s.Events.LookShow("Desk", te);
+		Host.Run(2f);
+		CultureInfo.CurrentCulture = culture;
+		Assert.Equal("a [ff0000]red[-] car\nwait", label.text);
 	}
 
 	[Fact]
