@@ -17,9 +17,9 @@ public class AirPlane : MonoBehaviour
         this.plane_physics.velocity = first_speed;
     }
 
-    private void Update()
+    private void FixedUpdate()
     {
-        // Forces are in local axes: resistor_y on Y and speed forward on Z, applied every frame.
+        // Forces are in local axes: resistor_y on Y and speed forward on Z, applied every physics step.
         this.plane_physics.AddRelativeForce(0, resistor_y, speed);
     }
 }

@@ -10,6 +10,7 @@ public class Manager03 : GameManager
     public GameObject st03;
     public List<TweenPosition> switch_obj;
     int switchcnt;
+    bool isclear = false;
 
     public GameObject ball_obj;
     Vector3 ball_reset_pos;
@@ -118,10 +119,10 @@ public class Manager03 : GameManager
             ball_obj.transform.localPosition = ball_reset_pos;
         }
 
-        // Checked on every ball event, so further events after the sixth switch start the clear
-        // again.
-        if (switchcnt == 6)
+        // Checked on every ball event; isclear starts the clear only once.
+        if (switchcnt == 6 && !isclear)
         {
+            isclear = true;
             StartCoroutine(IClearEvent());
         }
     }

@@ -20,6 +20,9 @@ public class Manager15 : GameManager
 
 	private int pincnt;
 
+	/// <summary>The pending IBallFinished of the last release; a miss stops it.</summary>
+	private IEnumerator ball_finished;
+
 	protected override IEnumerator Start ()
 	{
 		// The pin check stays off until the ball has been released, so pins standing at start
@@ -67,7 +70,8 @@ public class Manager15 : GameManager
 		// Enabling Bowlling sets the ball's velocity in its OnEnable.
 		ball.GetComponent< Bowlling >().enabled = true;
 		pincol.GetComponent< Collider >().enabled = true;
-		StartCoroutine( IBallFinished() );
+		ball_finished = IBallFinished();
+		StartCoroutine( ball_finished );
 	}
 
 	/// <summary>
@@ -84,11 +88,12 @@ public class Manager15 : GameManager
 	}
 
 	/// <summary>
-	/// Gutter path: the tween reverses, the pin check stops, and the ball and pins go back to their
-	/// recorded start positions.
+	/// Gutter path: the pending pin replay is stopped, the tween reverses, the pin check stops, and
+	/// the ball and pins go back to their recorded start positions.
 	/// </summary>
 	public void OnMiss() //プールをしてガターに入った時
 	{
+		StopCoroutine( ball_finished );
 		pincol.PlayReverse();
 		pincol.GetComponent< Pin >().enabled = false;
 		//ボールが変な動きにならないようにボールの速度と向きのリセット

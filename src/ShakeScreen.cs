@@ -42,7 +42,7 @@ public class ShakeScreen : MonoBehaviour
         //ループを終了
         tween.style = UITweener.Style.Once;
 
-        while (!tween.enabled)
+        while (tween.enabled)
         {
             yield return null;
         }

@@ -150,12 +150,12 @@ public class TutorialManager : GameManager
 
     IEnumerator TutorialLast01()
     {
+        // Prevents OnMission from starting this coroutine again while it runs.
+        mission.GetComponent<Collider2D>().enabled = false;
         yield return new WaitForSeconds(1.5f);
         tutorial.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         masks[3].SetActive(true);
-        // Prevents OnMission from starting this coroutine again while it runs.
-        mission.GetComponent<Collider2D>().enabled = false;
         yield return new WaitForSeconds(1.5f);
         masks[3].GetComponent<Collider2D>().enabled = true;
     }

@@ -99,8 +99,9 @@ public class UI_Character : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sets every portrait to half alpha first, then restores full alpha on the first entry whose
-    /// tag matches. Doing this in the other order would dim the speaker too.
+    /// Sets every portrait to half alpha first, then restores full alpha on every entry whose tag
+    /// matches, so the portrait that CharacterShow enabled is lit. Doing this in the other order
+    /// would dim the speaker too.
     /// </summary>
     public void CharacterSpot(string tag_name)
     {
@@ -136,7 +137,6 @@ public class UI_Character : MonoBehaviour {
                 {
                     setting[j].center.color = new Color(1f, 1f, 1f, 1f);
                 }
-                break;
             }
         }
     }

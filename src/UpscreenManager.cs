@@ -19,7 +19,7 @@ public class UpscreenManager : MonoBehaviour
     public void InitUpscreen()
     {
         now_up = string.Empty;
-        // Must run before Show or Close. UpscreenSet appends, so each call adds groups again.
+        // Must run before Show or Close. UpscreenSet rebuilds the groups, so a second call adds none again.
         UpscreenSet();
     }
 
@@ -27,8 +27,8 @@ public class UpscreenManager : MonoBehaviour
     private void UpscreenEnable(string _group, string _screen)
     {
         //アップスクリーンの親の位置にアップスクリーンを持ってくる
-        float x = this.gameObject.transform.localPosition.x;
-        float y = this.gameObject.transform.localPosition.y;
+        float x = this.gameObject.transform.position.x;
+        float y = this.gameObject.transform.position.y;
 
         // A name found in no group gives "none" and then -1 here, which is out of range for
         // up_group.
@@ -115,6 +115,7 @@ public class UpscreenManager : MonoBehaviour
     {
         // Only direct children become groups, and only their direct children become close-ups.
         List<Transform> _up_parents = this.transform.GetChildrenWithoutGrandchildren<Transform>();
+        up_group.Clear();
 
         for (int i = 0; i < _up_parents.Count; i++)
         {

@@ -183,9 +183,8 @@ namespace XML{
       if (!PlayerPrefs.HasKey("actadRate")) PlayerPrefs.SetInt("actadRate", 0);
       if (!PlayerPrefs.HasKey("adenable")) PlayerPrefs.SetString("adenable", "adon");
 
-      // Writes "bannermode", a key that SetAppliSettings never sets; it reads top_bannermode and
-      // bottom_bannermode instead.
-      if (!PlayerPrefs.HasKey("bannermode")) PlayerPrefs.SetString("bannermode", "nend");
+      if (!PlayerPrefs.HasKey("top_bannermode")) PlayerPrefs.SetString("top_bannermode", "nend");
+      if (!PlayerPrefs.HasKey("bottom_bannermode")) PlayerPrefs.SetString("bottom_bannermode", "nend");
       if (!PlayerPrefs.HasKey("rectanglemode")) PlayerPrefs.SetString("rectanglemode", "nend");
       if (!PlayerPrefs.HasKey("iconadmode")) PlayerPrefs.SetString("iconadmode", "nend");
       if (!PlayerPrefs.HasKey("wallmode")) PlayerPrefs.SetString("wallmode", "appp");

@@ -121,7 +121,7 @@ namespace UnityEngine
 	}
 
 	// No Java runtime: every call is logged and answers the type's default.
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		readonly string className;
 
@@ -136,5 +136,7 @@ namespace UnityEngine
 			Debug.Log("AndroidJavaObject " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 			return default(ReturnType);
 		}
+
+		public void Dispose() { }
 	}
 }

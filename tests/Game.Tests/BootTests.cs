@@ -93,7 +93,6 @@ public class BootTests
 		Assert.Equal("unityads", PlayerPrefs.GetString("world_interstitialmode"));
 		Assert.Equal("false", PlayerPrefs.GetString("actbannershow"));
 		Assert.Equal(1.4f, PlayerPrefs.GetFloat("fade_min", 0));
-		Assert.False(PlayerPrefs.HasKey("bannermode"));
 
 		Assert.Empty(LoadXml());
 		PlayerPrefs.SetString("getSettingXmlTime", DateTime.Now.AddMinutes(-2).ToString());
@@ -111,7 +110,7 @@ public class BootTests
 			TestServer.Up();
 		}
 		Assert.Equal(new[] { 15, 3, 15, 100, 80 }, new[] { "first_point", "use_point", "add_point", "tool_top", "tool_bottom_ipad" }.Select(k => PlayerPrefs.GetInt(k)));
-		Assert.Equal("nend", PlayerPrefs.GetString("bannermode"));
+		Assert.Equal("nend" + "nend", PlayerPrefs.GetString("top_bannermode") + PlayerPrefs.GetString("bottom_bannermode"));
 		Assert.Equal("nend", PlayerPrefs.GetString("interstitialmode"));
 		Assert.False(PlayerPrefs.HasKey("world_interstitialmode"));
 	}
