@@ -153,7 +153,8 @@ public class ScreenShot
                 yield return www;
                 try {
                     // A failed or empty download is not saved, so a later call tries again.
-                    if (!string.IsNullOrEmpty(www.error) || www.bytes.Length == 0) throw new IOException("share image not downloaded: " + www.error);
+                    if (!string.IsNullOrEmpty(www.error) || www.bytes.Length == 0)
+                        throw new IOException("share image not downloaded: " + www.error);
                     File.WriteAllBytes(GetPath(filename), www.bytes);
                     Debug.Log("DLShareImgPath---->" + GetPath(filename));
                 } catch (Exception e) {

@@ -110,7 +110,7 @@ public class BootTests
 			TestServer.Up();
 		}
 		Assert.Equal(new[] { 15, 3, 15, 100, 80 }, new[] { "first_point", "use_point", "add_point", "tool_top", "tool_bottom_ipad" }.Select(k => PlayerPrefs.GetInt(k)));
-		Assert.Equal("nend" + "nend", PlayerPrefs.GetString("top_bannermode") + PlayerPrefs.GetString("bottom_bannermode"));
+		Assert.Equal(new[] { "nend", "nend" }, new[] { "top_bannermode", "bottom_bannermode" }.Select(k => PlayerPrefs.GetString(k)));
 		Assert.Equal("nend", PlayerPrefs.GetString("interstitialmode"));
 		Assert.False(PlayerPrefs.HasKey("world_interstitialmode"));
 	}
