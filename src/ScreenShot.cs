@@ -83,7 +83,7 @@ public class ScreenShot
         shot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
 
         //screenshotsizeにリサイズ
-        TextureScale.Bilinear(shot, (int)(((float)maxsize / (float)Screen.height) * (float)Screen.width), maxsize);
+        TextureScale.Bilinear(shot, (int)(((float)maxsize / Screen.height) * Screen.width), maxsize);
         shot.Apply();
 
         //画面描画が終わるまで待つ
@@ -176,7 +176,7 @@ public class ScreenShot
     {
         // Uses the same width formula as ITakeScreenShot, so the same maxsize gives the same size.
         return _ReadTexture(GetPath(filename),
-            (int)(((float)maxsize / (float)Screen.height) * (float)Screen.width),
+            (int)(((float)maxsize / Screen.height) * Screen.width),
             maxsize);
     }
 
@@ -225,7 +225,7 @@ public class ScreenShot
     public static Sprite LoadScreenShotToSprite(string filename, int maxsize)
     {
         return _ReadSprite(GetPath(filename),
-            (int)(((float)maxsize / (float)Screen.height) * (float)Screen.width),
+            (int)(((float)maxsize / Screen.height) * Screen.width),
             maxsize);
     }
 

@@ -8,7 +8,7 @@ public static class Session {
 	//ハッシュテーブルにゲームデータを保存
 	private static void Set<T> (string key, T value) {
 	   if(d.ContainsKey(key)){
-		    d[key] = (object)null;
+		    d[key] = null;
 		    d[key] = value;
 	   }else {
 		    d.Add(key, value);

@@ -88,7 +88,7 @@ private void Start () {
 			// A missing key falls back to "Not", so a stage never saved counts as locked.
 			if(PlayerPrefs.GetString("StageClear" + (i + 1), "Not") == "Clear"){
 				cnt++;
-				(locks[i] as GameObject).SetActive(false);
+				locks[i].SetActive(false);
 			}
 		}
 		stagecnt.text = cnt.ToString() + "/35";
@@ -136,7 +136,7 @@ private void Start () {
 	}
 	public void AnimaEnd(){
 		//タイトルの挙動のための初期位置を設定
-		(animas[1] as GameObject).GetComponent<Animator>().Play("Circle02");
+		animas[1].GetComponent<Animator>().Play("Circle02");
     	}
 
 	public void BtnSlideBGM(float val)	{
