@@ -157,8 +157,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void StartLocationSet(int screen_num)
     {
-        int num = screen_num;
-        switch(num) {
+        switch(screen_num) {
             default:
                 events.LocationWarp("Screen_00");
 				break;

@@ -89,9 +89,7 @@ public class Manager34: GameManager {
     }
 
     protected override void LocationEvent(int screen_num){
-        int num = screen_num;
-
-        switch(num){
+        switch(screen_num){
 
         }
     }

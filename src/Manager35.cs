@@ -42,9 +42,7 @@ public class Manager35: GameManager {
     }
 
     protected override void LocationEvent(int screen_num){
-        int num = screen_num;
-
-        switch(num){
+        switch(screen_num){
 
         }
     }
