@@ -45,7 +45,7 @@ public class DrugRoll : MonoBehaviour {
 		float rota_axis_z = roll_obj.transform.localEulerAngles.z;
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, float.PositiveInfinity))
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
 			// Rotation only happens while the pointer ray hits a collider tagged "Touch".
 			if(hit.collider.tag == "Touch"){

@@ -108,8 +108,8 @@ public class Social : MonoBehaviour {
 	}
 
 	private void FaceBook () {
-		if (!String.IsNullOrEmpty ("")) {
-			Application.OpenURL ("");
+		if (!String.IsNullOrEmpty (URL.FaceBook)) {
+			Application.OpenURL (URL.FaceBook);
 		}
 	}
 
