@@ -36,10 +36,10 @@ public class DrugRoll : MonoBehaviour {
     }
 	
 	void OnMouseDrag(){
-		Vector3 start_pos = new Vector3(Input.mousePosition.x,Input.mousePosition.y, screenPoint.z);
+		Vector3 now_pos = new Vector3(Input.mousePosition.x,Input.mousePosition.y, screenPoint.z);
 		// The delta is from the press point, not the previous frame, so holding still away from it
 		// keeps rotating every frame.
-		Vector3 vec_pos = start_pos - screenPoint;
+		Vector3 vec_pos = now_pos - screenPoint;
 		float rota_axis_x = roll_obj.transform.localEulerAngles.x;
 		float rota_axis_y = roll_obj.transform.localEulerAngles.y;
 		float rota_axis_z = roll_obj.transform.localEulerAngles.z;

@@ -63,10 +63,10 @@ public class Manager20 : GameManager {
     /// <param name="obj3d"></param>
     protected override void Gimmic(Transform obj3d = null, Transform obj2d = null) {
         base.Gimmic(obj3d, obj2d);
-        string name = string.Empty;
-        string name2 = string.Empty;
-        if (obj3d != null) name = obj3d.name;
-        if (obj2d != null) name2 = obj2d.name;
+        string name3d = string.Empty;
+        string name2d = string.Empty;
+        if (obj3d != null) name3d = obj3d.name;
+        if (obj2d != null) name2d = obj2d.name;
     }
     public void OnIceCnt() {
         StartCoroutine(IClearEvent());

@@ -70,27 +70,27 @@ public class UI_Character : MonoBehaviour {
     /// The argument is a slot name ("all", "left", "right" or "center"), and that slot is hidden on
     /// every entry. Any other value hides nothing.
     /// </summary>
-    public void CharacterHide(string tag_name)
+    public void CharacterHide(string slot_name)
     {
         for (int i = 0; i < setting.Count; i++)
         {
             if(setting[i].left != null)
             {
-                if(tag_name == "all" || tag_name == "left")
+                if(slot_name == "all" || slot_name == "left")
                 {
                     setting[i].left.enabled = false;
                 }
             }
             if (setting[i].right != null)
             {
-                if (tag_name == "all" || tag_name == "right")
+                if (slot_name == "all" || slot_name == "right")
                 {
                     setting[i].right.enabled = false;
                 }
             }
             if (setting[i].center != null)
             {
-                if (tag_name == "all" || tag_name == "center")
+                if (slot_name == "all" || slot_name == "center")
                 {
                     setting[i].center.enabled = false;
                 }
