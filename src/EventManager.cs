@@ -28,7 +28,8 @@ public class EventManager : MonoBehaviour
 
     /// <summary>
     /// Must run before any other method here, because it caches the managers from GameManager. The
-    /// UI is initialised before the screen. Only stage scenes call this.
+    /// UI is initialised before the screen. GameManager.Awake calls this in stage scenes; the title,
+    /// tutorial and result managers call it themselves.
     /// </summary>
     public void Init()
     {

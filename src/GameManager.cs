@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
 			AudioController.SetCategoryVolume("BGM", 0.5f);
             AudioController.PlayMusic("background");
 		}
-		// Runs in every scene: a 2-second wait, then a 1.5-second fade-in.
+		// Runs in stage and non-stage scenes alike: a 2-second wait, then a 1.5-second fade-in.
 		yield return new WaitForSeconds(2.0f);
 		yield return StartCoroutine(events.MainFadeIn(1.5f));
 		ui.question.OnStartEvent();

@@ -303,8 +303,6 @@ public enum axis{
 			for(int i = 0; i < Input.touchCount; ++i)
 			{
 				var touch = Input.GetTouch(i);
-				// The camera field is already a Camera, so this lookup returns the same kind of
-				// component.
 				var cam = AttachGUICamera.GetComponent<Camera>();
 				var toque_pos = cam.ScreenToWorldPoint(touch.position);
 				var col = Physics2D.OverlapPoint(toque_pos);

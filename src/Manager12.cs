@@ -72,7 +72,7 @@ public class Manager12 : GameManager {
 		maru.SetActive (false);
 	}
     public void OnGoal(){
-		// The goal flag allows one goal per launch. It is cleared only by Reset, so one shot
+		// colflg allows one goal per launch. It is cleared only by Reset, so one shot
 		// counts at most once.
 		if (!colflg) {
 			maru.SetActive (true);

@@ -39,7 +39,7 @@ public class Manager13 : GameManager {
 		fireflg = false;
 	}
 	public void OnExtingusiher(){
-		// Repeated use during the overlap restarts the clear coroutine, and each run reports the
+		// Repeated use during the overlap starts another clear coroutine, and each run reports the
 		// clear.
 		if (fireflg) {
 			smoke.gameObject.SetActive (true);

@@ -34,7 +34,6 @@ public class ServerExamination : MonoBehaviour {
 
 		xmlurl = "init_and.php";
 
-		// Returns an IEnumerator whose steps are run by the caller.
 		var url = StringBuild(BaseURL, xmlurl, "?version=", "103");
 		using (WWW www = new WWW(url)) {
 

@@ -59,7 +59,7 @@ public class Social : MonoBehaviour {
 	}
 
 	public void OnSNS () {
-		// The exclusion flag is set only while an ad is flagged as showing.
+		// The exclusion flag is set only when ads are enabled.
 		if (AdInterstitial.IsAd == true) {
 			AdInterstitial.IsExclusion = true;
 		}

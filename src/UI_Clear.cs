@@ -20,7 +20,7 @@ public class UI_Clear : MonoBehaviour {
     }
     /// <summary>
     /// The button scales in at 2.2s, the label at 3.4s and the fade at 4.6s. The collider turns on
-    /// only after that, so the button cannot be tapped mid-animation.
+    /// as the fade starts, so the button cannot be tapped while it scales in.
     /// </summary>
     private IEnumerator ITweenFinished()
     {

@@ -159,7 +159,7 @@ public class UI_Text : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Tags are appended whole with no delay. "[w0.3]" sets a 0.3s wait per character, taken from
+	/// Tags other than wait tags are appended whole with no delay. "[w0.3]" sets a 0.3s wait per character, taken from
 	/// its digits and dots, and "[/w]" restores 0.1s. If parsing fails, float.TryParse leaves the
 	/// wait at 0. Every "[" needs a closing "]" on the same line.
 	/// </summary>

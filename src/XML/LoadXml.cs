@@ -58,7 +58,7 @@ namespace XML{
 			SetAppliSettingsFaild(_err);
 		}
 		// SetGameSettings runs a second time here, outside the inner handlers, so a game-settings
-		// error at this point is caught by the outer handlers and resets everything to defaults.
+		// error at this point is caught by the outer handlers, which write the failure defaults.
 		SetGameSettings();
        
       }catch(IOException e){
